@@ -280,9 +280,9 @@ public class CanvasButtons : MonoBehaviour
 		// only when both hold, so the total never goes below zero.
 		if(PlayerPrefs.GetInt("TotalCoins")>=50000&&PlayerPrefs.GetInt("ExperirnceLevel")>=7)
 		{
-			pannel.GetComponent<CanvasScript>().updateCanvas();
 			PlayerPrefs.SetInt("TotalCoins",PlayerPrefs.GetInt("TotalCoins")-50000);
 			PlayerPrefs.SetInt("UnlockScene2",1);
+			pannel.GetComponent<CanvasScript>().updateCanvas();
 		}
 	}
 	
@@ -290,9 +290,9 @@ public class CanvasButtons : MonoBehaviour
 	{
 		if(PlayerPrefs.GetInt("TotalCoins")>=100000&&PlayerPrefs.GetInt("ExperirnceLevel")>=15)
 		{
-			pannel.GetComponent<CanvasScript>().updateCanvas();
 			PlayerPrefs.SetInt("TotalCoins",PlayerPrefs.GetInt("TotalCoins")-100000);
 			PlayerPrefs.SetInt("UnlockScene3",1);
+			pannel.GetComponent<CanvasScript>().updateCanvas();
 		}
 	}
 	
@@ -300,9 +300,9 @@ public class CanvasButtons : MonoBehaviour
 	{
 		if(PlayerPrefs.GetInt("TotalCoins")>=150000&&PlayerPrefs.GetInt("ExperirnceLevel")>=23)
 		{
-			pannel.GetComponent<CanvasScript>().updateCanvas();
 			PlayerPrefs.SetInt("TotalCoins",PlayerPrefs.GetInt("TotalCoins")-150000);
 			PlayerPrefs.SetInt("UnlockScene4",1);
+			pannel.GetComponent<CanvasScript>().updateCanvas();
 		}
 	}
 	public void UnclockCar1Coins()

@@ -176,7 +176,6 @@ public class InstantiatePowerUps : MonoBehaviour {
 				}
 
 				Vector3 spawnPos = new Vector3 (lanePos, 1, PlayerControll.currentWaypoint + distanceFromPlayer);
-				turboTime = Time.timeSinceLevelLoad + turboDutation;
 
 				Transform tt = (Transform)Instantiate (truckPower[0], spawnPos, Quaternion.identity) ;
 				tt.GetComponent<AlwaysForward>().targetx = lanePos ;
