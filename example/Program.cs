@@ -166,14 +166,15 @@ public static class Program
 		return Prefab(pickup);
 	}
 
-	// A traffic car, with its bumpers "Frontparticle" and "Backparticle" and its "Force" point.
+	// A traffic car, with its bumpers "Frontparticle" and "Backparticle", which reach past its
+	// body, and its "Force" point.
 	static AlwaysForward Traffic(string name,float x,float z,bool reverse,Transform particle)
 	{
 		Transform car=new GameObject(name).transform;
 		car.position=new Vector3(x,0,z);
-		Box(car,2,1,4);
-		car.gameObject.AddComponent<Rigidbody>();
-		float front=reverse?-2.5f:2.5f;
+		Box(car,2,1,1);
+		car.gameObject.AddComponent<Rigidbody>().mass=0.05f;
+		float front=reverse?-3.5f:3.5f;
 		Box(Part("Frontparticle",car),2,1,1).transform.position=new Vector3(x,0,z+front);
 		Box(Part("Backparticle",car),2,1,1).transform.position=new Vector3(x,0,z-front);
 		Part("Force",car).position=new Vector3(x,0,z+front);
@@ -196,14 +197,14 @@ public static class Program
 		player.turboSpeed=200;
 		powerUpsTrigger trigger=car.AddComponent<powerUpsTrigger>();
 		trigger.shieldDuration=trigger.magnetDuration=trigger.turboDuration=8;
-		trigger.bonusTime=15;
+		trigger.bonusTime=5;
 		InstantiatePowerUps spawner=car.AddComponent<InstantiatePowerUps>();
 		spawner.magnetDutation=12;
 		spawner.turboDutation=6;
 		spawner.shieldDutation=10;
 		spawner.coinsDutation=2;
 		spawner.truckDuration=15;
-		spawner.bonusTimeDuration=10;
+		spawner.bonusTimeDuration=15;
 		spawner.magnet=Pickup("Magnet");
 		spawner.turbo=Pickup("Turbo");
 		spawner.shield=Pickup("Shield");

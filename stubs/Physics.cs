@@ -8,11 +8,11 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
+		public float mass=1;
 
-		// A unit mass: an impulse adds itself to the velocity.
 		public void AddForceAtPosition(Vector3 force,Vector3 position,ForceMode mode)
 		{
-			velocity+=mode==ForceMode.Impulse?force:force*Time.deltaTime;
+			velocity+=force*((mode==ForceMode.Impulse?1:Time.deltaTime)/mass);
 		}
 	}
 
