@@ -238,7 +238,10 @@ public static class Program
 
 		Traffic("traffic",lane,60,false,particle);
 		Traffic("traf_police",lane,300,false,particle);
-		Traffic("oncoming",lane,900,true,particle);
 		Traffic("traffic",lanes[0],120,false,particle);
+		if(PlayerPrefs.GetInt("TwoWay")==1)
+		{
+			Traffic("oncoming",lanes[0],900,true,particle);
+		}
 	}
 }

@@ -56,14 +56,14 @@ public abstract class Play
 		}
 	}
 
-	// Steers into the lane of the next pickup of that name ahead until the car has reached it.
+	// Steers into the lane of the nearest pickup of that name ahead until the car has taken one.
 	protected static void Collect(string name)
 	{
 		GameObject target=null;
-		Until(()=>(target=Engine.Live().Where(g=>g.name==name+"(Clone)"&&g.transform.position.z>Car.position.z).OrderBy(g=>g.transform.position.z).FirstOrDefault())!=null);
-		while(Engine.Live().Contains(target))
+		for(int i=0;i<5000&&(target==null||Engine.Live().Contains(target));i++)
 		{
-			float dx=target.transform.position.x-Car.position.x;
+			target=Engine.Live().Where(g=>g.name==name+"(Clone)"&&g.transform.position.z>Car.position.z).OrderBy(g=>g.transform.position.z).FirstOrDefault();
+			float dx=target==null?0:target.transform.position.x-Car.position.x;
 			Run(dx>0.1f?"key RightArrow":dx<-0.1f?"key LeftArrow":"wait 0.02");
 		}
 	}

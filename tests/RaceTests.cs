@@ -56,10 +56,8 @@ public class RaceTests : Play
 	public void TimeBeatEndsOnTheResultScreenAndCreditsTheRunsCoins(int twoWay,string prefs)
 	{
 		Open(1,prefs+",TimeBeat=1");
-		Collect("BonusTime");
 		Until(()=>gamemanager.gamefailed);
 		float timeLimit=Object.FindObjectOfType<gamemanager>().timeLimit;
-		Assert.True(timeLimit>=65);
 		Assert.InRange(Time.timeSinceLevelLoad,timeLimit,timeLimit+0.1f);
 		Run("key Escape");
 		Assert.False(gamemanager.gamepaused);
@@ -102,12 +100,12 @@ public class RaceTests : Play
 	[Fact]
 	public void TrafficKeepsItsLaneGivesACoinWhenPassedAndDespawnsBehind()
 	{
-		Open(1);
+		Open(1,"TwoWay=1");
 		Transform oncoming=GameObject.Find("oncoming").transform;
 		float z=oncoming.position.z;
 		Run("wait 1");
 		Assert.InRange(z-oncoming.position.z,19,21);
-		Assert.Equal(2,oncoming.position.x);
+		Assert.Equal(-2,oncoming.position.x);
 		Transform police=GameObject.Find("traf_police").transform;
 		Until(()=>!Shown("traf_police"));
 		Assert.True(gamemanager.coins>=2&&Car.position.z>police.position.z+100);
@@ -166,6 +164,14 @@ public class RaceTests : Play
 	}
 
 	[Fact]
+	public void BonusTimeExtendsTheTimeBeatRun()
+	{
+		Open(1,"TimeBeat=1");
+		Collect("BonusTime");
+		Assert.True(Object.FindObjectOfType<gamemanager>().timeLimit>=65);
+	}
+
+	[Fact]
 	public void TurboPacksAreStoredUpToThreeAndOneBoostsTheCarForAWhile()
 	{
 		Open(1);
@@ -190,11 +196,12 @@ public class RaceTests : Play
 	{
 		Open(1,"EnableCar=2");
 		Collect("BigFoot");
+		float start=Time.timeSinceLevelLoad;
 		Assert.True(powerUpsTrigger.truck&&powerUpsTrigger.truckCounter>=1);
 		Run("wait 5");
 		Assert.True(Shown("BigFootTruck")&&!Shown("Car2"));
-		Run("wait 12");
-		Assert.False(powerUpsTrigger.truck);
+		Until(()=>!powerUpsTrigger.truck);
+		Assert.InRange(Time.timeSinceLevelLoad-start,15,16);
 		Assert.True(Shown("Car2")&&!Shown("BigFootTruck"));
 	}
 }
