@@ -51,9 +51,9 @@ public class RaceTests : Play
 	}
 
 	[Theory]
-	[InlineData(0,"TotalCoins=5")]
-	[InlineData(1,"TotalCoins=5,TwoWay=1")]
-	public void TimeBeatEndsOnTheResultScreenAndCreditsTheRunsCoins(int twoWay,string prefs)
+	[InlineData(0,"TotalCoins=5","home")]
+	[InlineData(1,"TotalCoins=5,TwoWay=1","restart")]
+	public void TimeBeatEndsOnTheResultScreenAndCreditsTheRunsCoins(int twoWay,string prefs,string button)
 	{
 		Open(1,prefs+",TimeBeat=1");
 		Until(()=>gamemanager.gamefailed);
@@ -65,9 +65,11 @@ public class RaceTests : Play
 		Assert.Equal(twoWay==1,Drawn(powerUpsTrigger.coinsInc+" X 2"));
 		int won=(powerUpsTrigger.coinsInc+gamemanager.coins)*(twoWay+1);
 		Assert.True(gamemanager.coins>0);
-		Tap("home");
-		Assert.Equal(0,Application.loadedLevel);
+		Tap(button);
 		Expect("TotalCoins="+(5+won));
+		Run("wait 0.02");
+		Assert.Equal(button=="restart",Shown("Car"));
+		Assert.False(Drawn(powerUpsTrigger.distanceCovered+" m"));
 	}
 
 	[Fact]
@@ -142,6 +144,8 @@ public class RaceTests : Play
 		Assert.All(ahead,g=>Assert.Contains(g.transform.position.x,PlayerControll.lanes[lanes]));
 		// Only the big foot truck drives on.
 		Assert.All(ahead.Where(g=>g.name!="BigFoot(Clone)"),g=>Assert.True(g.transform.position.z<Car.position.z+2000));
+		Run("wait 10");
+		Assert.DoesNotContain(Engine.Live(),g=>g.GetComponent<powerUpsScript>()?.enabled==true&&g.transform.position.z<Car.position.z-100);
 	}
 
 	[Fact]
