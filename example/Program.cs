@@ -56,13 +56,14 @@ public static class Program
 		switch(word[0])
 		{
 		case "press":
-			// A uGUI button calls the CanvasButtons method it is named after.
-			if(GameObject.Find(word[1])==null)
+			// A uGUI button of the menu calls the CanvasButtons method it is named after.
+			CanvasButtons menu=Object.FindObjectOfType<CanvasButtons>();
+			if(menu==null||GameObject.Find(word[1])==null)
 			{
 				Engine.Log(word[1]+" is not an active button");
 				break;
 			}
-			Engine.Call(Object.FindObjectOfType<CanvasButtons>(),word[1]);
+			Engine.Call(menu,word[1]);
 			Engine.Frame();
 			break;
 		case "tap":

@@ -10,9 +10,10 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public float mass=1;
 
+		// An impulse changes the velocity by itself over the mass.
 		public void AddForceAtPosition(Vector3 force,Vector3 position,ForceMode mode)
 		{
-			velocity+=force*((mode==ForceMode.Impulse?1:Time.deltaTime)/mass);
+			velocity+=force*(1/mass);
 		}
 	}
 

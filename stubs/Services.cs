@@ -43,7 +43,7 @@ public class AdManager
 
 public static class LocalNotification
 {
-	public enum NotificationExecuteMode { Inexact, Exact, ExactAndAllowWhileIdle }
+	public enum NotificationExecuteMode { ExactAndAllowWhileIdle }
 
 	public static void SendNotification(int id,long delay,string title,string message,Color32 bgColor,bool sound,bool vibrate,bool lights,string bigIcon,NotificationExecuteMode executeMode)
 	{

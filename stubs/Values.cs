@@ -70,9 +70,9 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode { None, UpArrow, RightArrow, LeftArrow, Escape }
+	public enum KeyCode { UpArrow, RightArrow, LeftArrow, Escape }
 
-	public enum FontStyle { Normal, Bold }
+	public enum FontStyle { Normal }
 
-	public enum ForceMode { Force, Impulse }
+	public enum ForceMode { Impulse }
 }
