@@ -218,7 +218,7 @@ public static class Program
 		spawner.truckPower=new[]{Prefab(bigFoot)};
 		BlinkStartScript blink=car.AddComponent<BlinkStartScript>();
 		blink.enabled=false;
-		blink.playeraCar=new[]{Part("Car0",car.transform),Part("Car1",car.transform),Part("Car2",car.transform),Part("Car3",car.transform)};
+		blink.playeraCar=new[]{Part("Car0",car.transform),Part("Car1",car.transform),Part("Car2",car.transform),Part("Car3",car.transform),Part("Car4",car.transform)};
 		blink.secondCar=Part("BigFootTruck",car.transform);
 
 		GameObject hud=new GameObject("HUD");

@@ -224,7 +224,7 @@ public class CanvasButtons : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Car 0 is always playable. Cars 1 to 3 need their Car flag set to 1, and a locked page does
+	/// Car 0 is always playable. Cars 1 to 4 need their Car flag set to 1, and a locked page does
 	/// nothing.
 	/// </summary>
 	public void PlayCar()
@@ -265,6 +265,17 @@ public class CanvasButtons : MonoBehaviour
 			if(PlayerPrefs.GetInt("Car3")==1)
 			{
 				PlayerPrefs.SetInt("EnableCar",3);
+				scrollViewMaps.active=true;
+				scrollViewCars.active=false;
+				pannelButton.active=false;
+				ShowRoom.active=false;
+				ShowRoomCamera.active=false;
+			}
+			break;
+		case 4:
+			if(PlayerPrefs.GetInt("Car4")==1)
+			{
+				PlayerPrefs.SetInt("EnableCar",4);
 				scrollViewMaps.active=true;
 				scrollViewCars.active=false;
 				pannelButton.active=false;

@@ -178,7 +178,7 @@ public class GUIManagerScript : MonoBehaviour {
 			
 			
 			
-			if (GUI.Button (new Rect (Screen.width * 0.85f, Screen.width * 0.15f, Screen.width * 0.10f, Screen.width * 0.10f),string.Empty,pauseBtnTex)  || Input.GetKey (KeyCode.Escape) ) {
+			if (GUI.Button (new Rect (Screen.width * 0.85f, Screen.width * 0.15f, Screen.width * 0.10f, Screen.width * 0.10f),string.Empty,pauseBtnTex) ) {
 				gamemanager.gamepaused = true ;
 				Time.timeScale = 0 ; 
 				AdsManager.ShowAdmobInterstitial();

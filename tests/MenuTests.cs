@@ -50,17 +50,19 @@ public class MenuTests : Play
 		Assert.True(Drawn(" play"));
 	}
 
-	[Fact]
-	public void PlayCarSavesOnlyAnUnlockedCarWhichIsDrivenInTheRace()
+	[Theory]
+	[InlineData(1)]
+	[InlineData(4)]
+	public void PlayCarSavesOnlyAnUnlockedCarWhichIsDrivenInTheRace(int page)
 	{
-		Open(0,"Car1=1");
+		Open(0,"Car"+page+"=1");
 		Tap("play");
 		Run("page 2","press PlayCar");
 		Assert.False(Shown("playScene1"));
-		Run("page 1","press PlayCar");
-		Assert.Equal(1,Pref("EnableCar"));
+		Run("page "+page,"press PlayCar");
+		Assert.Equal(page,Pref("EnableCar"));
 		Run("press playScene1","press OneWay","wait 0.1");
-		Assert.True(Shown("Car1"));
+		Assert.True(Shown("Car"+page));
 		Assert.False(Shown("Car0"));
 	}
 

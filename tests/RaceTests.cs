@@ -41,6 +41,9 @@ public class RaceTests : Play
 		Assert.True(Car.position.z>z+50);
 		Run("key Escape");
 		Assert.True(gamemanager.gamepaused);
+		Run("key Escape");
+		Assert.False(gamemanager.gamepaused);
+		Run("key Escape");
 		Tap("restart");
 		Run("wait 0.02");
 		Assert.False(gamemanager.gamepaused);
