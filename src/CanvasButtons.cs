@@ -412,11 +412,11 @@ public class CanvasButtons : MonoBehaviour
 
 	void OnGUI()
 	{
-		// Layer 0 draws the main menu and layer 1 draws the coin and diamond totals. CarLayer
+		// mainLayer draws the main menu and SceneLayer draws the coin and diamond totals. CarLayer
 		// draws nothing here.
-		switch (( int)layer)
+		switch (layer)
 		{
-		case 0:
+		case mainMenuLayer.mainLayer:
 			if(GUI.Button(new Rect(Screen.width*0.3f, Screen.height*0.5f, Screen.width*0.388f, Screen.height*0.07f), string.Empty,playBtn)) 
 			{
 				layer = mainMenuLayer.SceneLayer;
@@ -457,7 +457,7 @@ public class CanvasButtons : MonoBehaviour
 			GUI.DrawTexture(new Rect(Screen.width*0.26f, Screen.width*0.095f, ( Screen.width*0.23f)*xpstage/10f, Screen.width*0.2f*0.11f), stageFull);
 			GUI.Label(new Rect(Screen.width*0.585f, Screen.width*0.07f, Screen.width*0.1f, Screen.width*0.1f*0.86f), ""+xp ,XPtextStyle);
 			break;
-		case 1:
+		case mainMenuLayer.SceneLayer:
 			GUI.DrawTexture(new Rect(0, 0, Screen.width*0.4f, Screen.width*0.4f*0.35f), coin);
 			GUI.Label(new Rect(Screen.width*0.175f, Screen.width*0.03f, Screen.width*0.5f, Screen.width*0.1f*0.86f), ""+PlayerPrefs.GetInt("TotalCoins"),coinStyle);
 			
