@@ -36,8 +36,7 @@ public class CanvasButtons : MonoBehaviour
 	void Start () 
 	{
 		AdsManager.ShowBanner();
-		AdManager obj = new AdManager();
-		obj.ShowAd(string.Empty);
+		new AdManager().ShowAd(string.Empty);
 		
 		GooglePlayGames.PlayGamesPlatform.DebugLogEnabled = true;
 		GooglePlayGames.PlayGamesPlatform.Activate();

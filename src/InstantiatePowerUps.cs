@@ -206,7 +206,7 @@ public class InstantiatePowerUps : MonoBehaviour {
 				Vector3 spawnPos = new Vector3 (lanePos, 1, PlayerControll.currentWaypoint + distanceFromPlayer);
 				bonusTimeTime = Time.timeSinceLevelLoad + bonusTimeDuration;
 
-				Transform tt = (Transform)Instantiate (bonusTime, spawnPos, Quaternion.identity) ;
+				Instantiate (bonusTime, spawnPos, Quaternion.identity) ;
 
 			}
 		}
@@ -216,7 +216,7 @@ public class InstantiatePowerUps : MonoBehaviour {
 	{
 		yield return new WaitForSeconds (2); 
 		
-		noOfLanes =(int) transform.GetComponent<PlayerControll> ().noOfLanes  ;
+		noOfLanes = transform.GetComponent<PlayerControll> ().noOfLanes  ;
 		StopCoroutine (waitTwoSce());
 	}
 }
