@@ -81,12 +81,12 @@ public class GUIManagerScript : MonoBehaviour {
 		if (!gamemanager.gamefailed && !gamemanager.gamefinished && !gamemanager.gamepaused ) {
 			
 			
-			string data  = string.Empty ;
-			string data2 =string.Empty;
+			string goalText  = string.Empty ;
+			string progressText =string.Empty;
 			switch(gamemanager.stageLevel ){
 			case LevelStatus.BigCoins:
-				data = "Collect Big Coins";
-				data2 = (powerUpsTrigger.bigCoinsInc).ToString () + " / " + (bigCoins * (PlayerPrefs.GetInt ("ExperirnceLevel") + 1 )).ToString ();
+				goalText = "Collect Big Coins";
+				progressText = (powerUpsTrigger.bigCoinsInc).ToString () + " / " + (bigCoins * (PlayerPrefs.GetInt ("ExperirnceLevel") + 1 )).ToString ();
 				
 				if(powerUpsTrigger.bigCoinsInc >= bigCoins * (PlayerPrefs.GetInt ("ExperirnceLevel") + 1 ))
 				{
@@ -95,8 +95,8 @@ public class GUIManagerScript : MonoBehaviour {
 				break;
 				
 			case LevelStatus.Coins:
-				data = "Collect Coins";
-				data2 = (powerUpsTrigger.coinsInc).ToString () + " / " + (coins * (PlayerPrefs.GetInt ("ExperirnceLevel") + 1 )).ToString ();
+				goalText = "Collect Coins";
+				progressText = (powerUpsTrigger.coinsInc).ToString () + " / " + (coins * (PlayerPrefs.GetInt ("ExperirnceLevel") + 1 )).ToString ();
 				if(powerUpsTrigger.coinsInc >= coins * (PlayerPrefs.GetInt ("ExperirnceLevel") + 1 ))
 				{
 					goalAchived = true ;
@@ -104,8 +104,8 @@ public class GUIManagerScript : MonoBehaviour {
 				break;
 				
 			case LevelStatus.CarHitUsingTurbo:
-				data = "Hit Traffic Using Turbo";
-				data2 = (powerUpsTrigger.turboInc).ToString () + " /  " +(destroyVehicleTurbo*(PlayerPrefs.GetInt ("ExperirnceLevel") + 1 )).ToString ();
+				goalText = "Hit Traffic Using Turbo";
+				progressText = (powerUpsTrigger.turboInc).ToString () + " /  " +(destroyVehicleTurbo*(PlayerPrefs.GetInt ("ExperirnceLevel") + 1 )).ToString ();
 				if(powerUpsTrigger.turboInc >= destroyVehicleTurbo *(PlayerPrefs.GetInt ("ExperirnceLevel") + 1 ))
 				{
 					goalAchived = true ;
@@ -113,8 +113,8 @@ public class GUIManagerScript : MonoBehaviour {
 				break;
 			
 			case LevelStatus.BigDistance:
-				data = "Cover Distance";
-				data2 = (powerUpsTrigger.distanceCovered).ToString () + " / " +(CoverDistance*(PlayerPrefs.GetInt ("ExperirnceLevel") + 1 )).ToString ();
+				goalText = "Cover Distance";
+				progressText = (powerUpsTrigger.distanceCovered).ToString () + " / " +(CoverDistance*(PlayerPrefs.GetInt ("ExperirnceLevel") + 1 )).ToString ();
 				if(powerUpsTrigger.distanceCovered >= CoverDistance*(PlayerPrefs.GetInt ("ExperirnceLevel") + 1 ))
 				{
 					goalAchived = true ;
@@ -122,8 +122,8 @@ public class GUIManagerScript : MonoBehaviour {
 				break;
 			
 			case LevelStatus.BigFootHitVehicles:
-				data = "Hit Traffic Using Big Foot";
-				data2 = (powerUpsTrigger.truckHitCars).ToString () + " / " +(destroyVehicleTrcuk*(PlayerPrefs.GetInt ("ExperirnceLevel") + 1 )).ToString ();
+				goalText = "Hit Traffic Using Big Foot";
+				progressText = (powerUpsTrigger.truckHitCars).ToString () + " / " +(destroyVehicleTrcuk*(PlayerPrefs.GetInt ("ExperirnceLevel") + 1 )).ToString ();
 				if(powerUpsTrigger.truckHitCars >= destroyVehicleTrcuk*(PlayerPrefs.GetInt ("ExperirnceLevel") + 1 ))
 				{
 					goalAchived = true ;
@@ -131,8 +131,8 @@ public class GUIManagerScript : MonoBehaviour {
 				break;
 				
 			case LevelStatus.CollectNOS:
-				data = "Collect Turbo Packs";
-				data2 = (powerUpsTrigger.turboCounter).ToString () + " / " +(CollectNOS*(PlayerPrefs.GetInt ("ExperirnceLevel") + 1 )).ToString ();
+				goalText = "Collect Turbo Packs";
+				progressText = (powerUpsTrigger.turboCounter).ToString () + " / " +(CollectNOS*(PlayerPrefs.GetInt ("ExperirnceLevel") + 1 )).ToString ();
 				if(powerUpsTrigger.turboCounter >= CollectNOS*(PlayerPrefs.GetInt ("ExperirnceLevel") + 1 ))
 				{
 					goalAchived = true ;
@@ -140,8 +140,8 @@ public class GUIManagerScript : MonoBehaviour {
 				break;
 				
 			case LevelStatus.BigfootHitPoliceCars:
-				data = "Hit Police Cars Using Big Foot";
-				data2 = (powerUpsTrigger.truchHitPolice).ToString () + " / " +(destroyPoliceTruck*(PlayerPrefs.GetInt ("ExperirnceLevel") + 1 )).ToString ();
+				goalText = "Hit Police Cars Using Big Foot";
+				progressText = (powerUpsTrigger.truchHitPolice).ToString () + " / " +(destroyPoliceTruck*(PlayerPrefs.GetInt ("ExperirnceLevel") + 1 )).ToString ();
 				if(powerUpsTrigger.truchHitPolice >= destroyPoliceTruck*(PlayerPrefs.GetInt ("ExperirnceLevel") + 1 ))
 				{
 					goalAchived = true ;
@@ -149,8 +149,8 @@ public class GUIManagerScript : MonoBehaviour {
 				break;
 				
 			case LevelStatus.CollectBigFoot:
-				data = "Collect Big Foot";
-				data2 = (powerUpsTrigger.truckCounter).ToString () + " / " +(collectTruck*(PlayerPrefs.GetInt ("ExperirnceLevel") + 1 )).ToString ();
+				goalText = "Collect Big Foot";
+				progressText = (powerUpsTrigger.truckCounter).ToString () + " / " +(collectTruck*(PlayerPrefs.GetInt ("ExperirnceLevel") + 1 )).ToString ();
 				if(powerUpsTrigger.truckCounter >= collectTruck*(PlayerPrefs.GetInt ("ExperirnceLevel") + 1 ))
 				{
 					goalAchived = true ;
@@ -158,8 +158,8 @@ public class GUIManagerScript : MonoBehaviour {
 				break;
 			
 			case LevelStatus.HitPolice:
-				data = "Hit Police Cars Using Trubo/Shield";
-				data2 = (powerUpsTrigger.policeCar).ToString () + "/" + (destroyPoliceTurbo*(PlayerPrefs.GetInt ("ExperirnceLevel") + 1 )).ToString ();
+				goalText = "Hit Police Cars Using Trubo/Shield";
+				progressText = (powerUpsTrigger.policeCar).ToString () + "/" + (destroyPoliceTurbo*(PlayerPrefs.GetInt ("ExperirnceLevel") + 1 )).ToString ();
 				if(powerUpsTrigger.policeCar >= destroyPoliceTurbo*(PlayerPrefs.GetInt ("ExperirnceLevel") + 1 ))
 				{
 					goalAchived = true ;
@@ -167,8 +167,8 @@ public class GUIManagerScript : MonoBehaviour {
 				break;
 				
 			case LevelStatus.ShieldDestroyVehicle:
-				data = "Hit Traffic using Shield";
-				data2 = (powerUpsTrigger.shieldInc).ToString () + " / " +(destroyVehiclesShield*(PlayerPrefs.GetInt ("ExperirnceLevel") + 1 )).ToString ();
+				goalText = "Hit Traffic using Shield";
+				progressText = (powerUpsTrigger.shieldInc).ToString () + " / " +(destroyVehiclesShield*(PlayerPrefs.GetInt ("ExperirnceLevel") + 1 )).ToString ();
 				if(powerUpsTrigger.shieldInc >= destroyVehiclesShield*(PlayerPrefs.GetInt ("ExperirnceLevel") + 1 ))
 				{
 					goalAchived = true ;
@@ -193,8 +193,8 @@ public class GUIManagerScript : MonoBehaviour {
 				if(!goalAchived)
 				{
 					
-					GUI.TextField(new Rect(Screen.width *0.25f,Screen.width * 0.08f,Screen.width*0.5f,Screen.height * 0.1f),data, style);
-					GUI.TextField(new Rect(Screen.width *0.25f,Screen.width * 0.14f,Screen.width*0.5f,Screen.height * 0.1f),data2, scoreStyle);
+					GUI.TextField(new Rect(Screen.width *0.25f,Screen.width * 0.08f,Screen.width*0.5f,Screen.height * 0.1f),goalText, style);
+					GUI.TextField(new Rect(Screen.width *0.25f,Screen.width * 0.14f,Screen.width*0.5f,Screen.height * 0.1f),progressText, scoreStyle);
 				}
 				
 				else

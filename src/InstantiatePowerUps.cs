@@ -63,8 +63,8 @@ public class InstantiatePowerUps : MonoBehaviour {
 
 				Vector3 spawnPos = new Vector3 (lanePos, 1, PlayerControll.currentWaypoint + distanceFromPlayer);
 				magnetTime = Time.timeSinceLevelLoad + magnetDutation;
-				Transform tt = (Transform)Instantiate (magnet, spawnPos, Quaternion.Euler (90, 0, 0));
-				tt.GetComponent<powerUpsScript> ().enabled = true;
+				Transform spawned = (Transform)Instantiate (magnet, spawnPos, Quaternion.Euler (90, 0, 0));
+				spawned.GetComponent<powerUpsScript> ().enabled = true;
 			}
 
 			if (shieldTime < Time.timeSinceLevelLoad) {
@@ -89,8 +89,8 @@ public class InstantiatePowerUps : MonoBehaviour {
 				Vector3 spawnPos = new Vector3 (lanePos, 1, PlayerControll.currentWaypoint + distanceFromPlayer);
 				shieldTime = Time.timeSinceLevelLoad + shieldDutation;
 
-				Transform tt = (Transform)Instantiate (shield, spawnPos, Quaternion.identity);
-				tt.GetComponent<powerUpsScript> ().enabled = true;
+				Transform spawned = (Transform)Instantiate (shield, spawnPos, Quaternion.identity);
+				spawned.GetComponent<powerUpsScript> ().enabled = true;
 
 			}
 
@@ -116,8 +116,8 @@ public class InstantiatePowerUps : MonoBehaviour {
 				Vector3 spawnPos = new Vector3 (lanePos, 1, PlayerControll.currentWaypoint + distanceFromPlayer);
 				turboTime = Time.timeSinceLevelLoad + turboDutation;
 
-				Transform tt = (Transform)Instantiate (turbo, spawnPos, Quaternion.identity ) ;
-				tt.GetComponent<powerUpsScript>().enabled = true ;
+				Transform spawned = (Transform)Instantiate (turbo, spawnPos, Quaternion.identity ) ;
+				spawned.GetComponent<powerUpsScript>().enabled = true ;
 
 			}
 
@@ -142,17 +142,17 @@ public class InstantiatePowerUps : MonoBehaviour {
 
 				Vector3 spawnPos = new Vector3 (lanePos, 1, PlayerControll.currentWaypoint + distanceFromPlayer);
 				coinsTime = Time.timeSinceLevelLoad + coinsDutation ;
-				int f = Random.Range(0,6);
-				if(f < 4)
+				int coinIndex = Random.Range(0,6);
+				if(coinIndex < 4)
 				{
-					f = 0 ;
+					coinIndex = 0 ;
 				}
 				else
 				{
-					f = 1 ;
+					coinIndex = 1 ;
 				}
-				Transform tt = (Transform)Instantiate (coins[f], spawnPos, Quaternion.identity)  ;
-				tt.GetComponent<powerUpsScript>().enabled = true ;
+				Transform spawned = (Transform)Instantiate (coins[coinIndex], spawnPos, Quaternion.identity)  ;
+				spawned.GetComponent<powerUpsScript>().enabled = true ;
 
 			}
 			if(truckTime < Time.timeSinceLevelLoad)
@@ -177,9 +177,9 @@ public class InstantiatePowerUps : MonoBehaviour {
 
 				Vector3 spawnPos = new Vector3 (lanePos, 1, PlayerControll.currentWaypoint + distanceFromPlayer);
 
-				Transform tt = (Transform)Instantiate (truckPower[0], spawnPos, Quaternion.identity) ;
-				tt.GetComponent<AlwaysForward>().targetx = lanePos ;
-				tt.GetComponent<AlwaysForward>().Speed = 65 ;
+				Transform spawned = (Transform)Instantiate (truckPower[0], spawnPos, Quaternion.identity) ;
+				spawned.GetComponent<AlwaysForward>().targetx = lanePos ;
+				spawned.GetComponent<AlwaysForward>().Speed = 65 ;
 				truckTime = Time.timeSinceLevelLoad + truckDuration ;
 
 			}
